@@ -26,7 +26,7 @@ namespace UnityEngine
 			return (T)(Object)Host.Clone(original as GameObject, position, rotation);
 		}
 
-		public static void Destroy(Object obj) => Host.Destroy((obj as GameObject) ?? ((Component)obj).gameObject);
+		public static void Destroy(Object obj) => Host.Destroy((GameObject)obj);
 	}
 
 	public sealed class GameObject : Object

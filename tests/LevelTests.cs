@@ -224,11 +224,11 @@ public class LevelTests : EngineTest
 	{
 		Image bar = Add<Image>("BossBar", "BZH");
 		CharacterDamage boss = Add<CharacterDamage>("Boss");
-		boss.hitPoints = 1000;
+		boss.hitPoints = 800;
 		boss.gameObject.AddComponent<LastLevelBossZombieHealthManager>();
 		Host.Step();
 		Assert.Equal(1, bar.fillAmount);
-		boss.hitPoints = 250;
+		boss.hitPoints = 200;
 		Host.Step();
 		Assert.Equal(0.25f, bar.fillAmount);
 	}

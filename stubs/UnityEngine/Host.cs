@@ -158,7 +158,7 @@ namespace UnityEngine
 		internal static void Load(string name)
 		{
 			foreach (GameObject g in objects.ToArray())
-				if (!g.transform.root.gameObject.isPrefab)
+				if (!g.transform.parent && !g.isPrefab)
 					Destroy(g);
 			activeScene = name;
 			if (!scenes.TryGetValue(name, out Action build))

@@ -25,10 +25,11 @@ public class helicoptercollision : MonoBehaviour {
 			C.gameObject.SetActive (false);
 			 rootobj = gameObject.transform.root.gameObject;
 			// Parts are unparented before the root is destroyed, so they survive and fall under
-			// physics.
+			// physics; this object too, so the load invoked below still runs.
 			body1.transform.parent = null;
 			body2.transform.parent = null;
 			body3.transform.parent = null;
+			transform.parent = null;
 			blast.SetActive (true);
 			Destroy (rootobj);
 			fire.SetActive (true);

@@ -162,18 +162,21 @@ public class SceneObjectTests : EngineTest
 		Assert.Equal("gameplay", SceneManager.GetActiveScene().name);
 	}
 
-	[Fact]
-	public void PteraBreaksTheHelicopterThenGameplay1Loads()
+	[Theory]
+	[InlineData(0)]
+	[InlineData(3)]
+	public void PteraBreaksTheHelicopterThenGameplay1Loads(int holder)
 	{
 		GameObject root = new GameObject("Helicopter");
-		GameObject[] bodies = new GameObject[3];
-		for (int i = 0; i < 3; i++)
+		GameObject[] bodies = new GameObject[4];
+		for (int i = 0; i < 4; i++)
 		{
 			bodies[i] = new GameObject("Body " + i);
 			bodies[i].transform.parent = root.transform;
 			bodies[i].AddComponent<Rigidbody>().isKinematic = true;
 		}
-		helicoptercollision crash = bodies[0].AddComponent<helicoptercollision>();
+		//	The script sits on a body or on another child of the root...
+		helicoptercollision crash = bodies[holder].AddComponent<helicoptercollision>();
 		(crash.body1, crash.body2, crash.body3) = (bodies[0], bodies[1], bodies[2]);
 		(crash.blast, crash.fire, crash.cheel, crash.Loading) = (new GameObject("Blast"), new GameObject("Fire"), new GameObject("Cheel"), new GameObject("Loading"));
 		foreach (GameObject g in new[] { crash.blast, crash.fire, crash.cheel, crash.Loading })
@@ -184,10 +187,10 @@ public class SceneObjectTests : EngineTest
 		Assert.True(crash.cheel.activeSelf);
 
 		GameObject ptera = Other("Ptera");
-		Host.Trigger(bodies[0], ptera);
+		Host.Trigger(bodies[holder], ptera);
 		Assert.False(ptera.activeSelf);
 		Assert.False(root);
-		Assert.All(bodies, b => Assert.True(b && !b.transform.parent && !b.GetComponent<Rigidbody>().isKinematic));
+		Assert.All(bodies[..3], b => Assert.True(b && !b.transform.parent && !b.GetComponent<Rigidbody>().isKinematic));
 		Assert.True(crash.blast.activeSelf && crash.fire.activeSelf);
 		Host.Run(1.9f);
 		Assert.False(crash.Loading.activeSelf);

@@ -259,6 +259,10 @@ public class GameController : MonoBehaviour
     //	Showing Win Dialogue...
     public void ShowGameWinDialogue()
     {
+        //  A lose already asked for stands...
+        if (IsInvoking("showLoseBeforePanelImage"))
+            return;
+
         //  Invoking a function for before effect with time delay...
         Invoke("showWinBeforePanelImage", 2.0f);
 

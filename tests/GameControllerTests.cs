@@ -126,6 +126,20 @@ public class GameControllerTests : EngineTest
 		Host.Run(2.1f);
 		Assert.True(gc.winPanel.activeSelf);
 		Assert.Equal(loseOverWin, gc.losePanel.activeSelf);
+
+		//	A win asked for while a lose is pending neither unlocks nor hides the lose...
+		gc.winPanel.SetActive(false);
+		gc.losePanel.SetActive(false);
+		gc.gameWinlose = false;
+		Time.timeScale = 1;
+		int unlocked = PlayerPrefs.GetInt(PP.UnlockedLevelPrefs);
+		gc.ShowGameLoseDialogue();
+		Host.Run(0.5f);
+		gc.ShowGameWinDialogue();
+		Host.Run(2);
+		Assert.True(gc.losePanel.activeSelf);
+		Assert.False(gc.winPanel.activeSelf);
+		Assert.Equal(unlocked, PlayerPrefs.GetInt(PP.UnlockedLevelPrefs));
 	}
 
 	[Fact]

@@ -109,6 +109,7 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) => Host.Schedule(this, methodName, time, -1);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.Schedule(this, methodName, time, repeatRate);
 		public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+		public bool IsInvoking(string methodName) => Host.invokes.Exists(i => i.owner == this && i.method == methodName);
 		public void StartCoroutine(IEnumerator routine) => Host.StartRoutine(this, routine);
 		public void StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Host.Method(this, methodName).Invoke(this, null));
 		public void StopAllCoroutines() => Host.routines.RemoveAll(r => r.owner == this);

@@ -286,13 +286,13 @@ public class Level2 : MonoBehaviour
 				}
 
 				//  instantiating zombies...
-				GameObject	mczombie  =	Instantiate (zombiePrefabs [zombpref],zombiePositions[zombieGeneratingCounter].transform.position , Quaternion.identity) as GameObject;
+				GameObject	zombie  =	Instantiate (zombiePrefabs [zombpref],zombiePositions[zombieGeneratingCounter].transform.position , Quaternion.identity);
 
 				//  setting the rotation of the zombie same as the transform of zombie position gameobject...
-				mczombie.transform.rotation = zombiePositions [zombieGeneratingCounter].transform.rotation;
+				zombie.transform.rotation = zombiePositions [zombieGeneratingCounter].transform.rotation;
 
 				//  Assigning the health..
-				mczombie.gameObject.GetComponent<CharacterDamage>().hitPoints = enemyZombieHealth;
+				zombie.gameObject.GetComponent<CharacterDamage>().hitPoints = enemyZombieHealth;
 
 				//  subtracting zombie...
 				zombiesRemainingToSpawn --;
@@ -334,13 +334,13 @@ public class Level2 : MonoBehaviour
 					zombpref = 1;
 				}
 				//  instantiating zombie on the positions specified...
-				GameObject	mczombie2  =	Instantiate (zombiePrefabs [zombpref],zombiePositions[zombieGeneratingCounter].transform.position , Quaternion.identity) as GameObject;
+				GameObject	zombie  =	Instantiate (zombiePrefabs [zombpref],zombiePositions[zombieGeneratingCounter].transform.position , Quaternion.identity);
 
 				//  setting the rotatio of the instantiated zombie same as the zombie-position gameobject...
-				mczombie2.transform.rotation = zombiePositions [zombieGeneratingCounter].transform.rotation;
+				zombie.transform.rotation = zombiePositions [zombieGeneratingCounter].transform.rotation;
 
 				//  Assigning the health...
-				mczombie2.gameObject.GetComponent<CharacterDamage>().hitPoints = enemyZombieHealth;
+				zombie.gameObject.GetComponent<CharacterDamage>().hitPoints = enemyZombieHealth;
 
 				//  subtracting remaining zombies...
 				zombiesRemainingToSpawn --;
@@ -425,12 +425,12 @@ public class Level2 : MonoBehaviour
 					zombpref = 1;
 				}
 				//  instantiate zombies on the available positions...
-				GameObject	mczombie2  =	Instantiate (zombiePrefabs [zombpref],zombiePositions[zombieGeneratingCounter].transform.position , Quaternion.identity) as GameObject;
+				GameObject	zombie  =	Instantiate (zombiePrefabs [zombpref],zombiePositions[zombieGeneratingCounter].transform.position , Quaternion.identity);
 
 				//  keeping the rotation of the positions as the instantiated object...
-				mczombie2.transform.rotation = zombiePositions [zombieGeneratingCounter].transform.rotation;
+				zombie.transform.rotation = zombiePositions [zombieGeneratingCounter].transform.rotation;
 				//  assign the health to the instantiated zombie...
-				mczombie2.gameObject.GetComponent<CharacterDamage>().hitPoints = enemyZombieHealth;
+				zombie.gameObject.GetComponent<CharacterDamage>().hitPoints = enemyZombieHealth;
 
 				//  subtract from the instantiated object handler...
 				zombiesRemainingToSpawn --;

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// G1-G10: GameController in the gameplay scene, its buttons pressed as UI Buttons would.
+/// GameController in the gameplay scene, its buttons pressed as UI Buttons would.
 /// </summary>
 public class GameControllerTests : EngineTest
 {

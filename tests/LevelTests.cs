@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// L1-L9: LevelHandler, Level1, Level2, brefingText and the boss health bar in the gameplay scene.
+/// LevelHandler, Level1, Level2, brefingText and the boss health bar in the gameplay scene.
 /// </summary>
 public class LevelTests : EngineTest
 {

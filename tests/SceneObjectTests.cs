@@ -5,7 +5,7 @@ using UnityStandardAssets.Water;
 using Xunit;
 
 /// <summary>
-/// O1-O11: triggers, counters, text effects, vehicles, cutscene and movers, stepped frame by frame.
+/// Triggers, counters, text effects, vehicles, cutscene and movers, stepped frame by frame.
 /// </summary>
 public class SceneObjectTests : EngineTest
 {
